@@ -1,4 +1,3 @@
-using accident;
 using FenveFen;
 using System.Collections;
 using System.Collections.Generic;

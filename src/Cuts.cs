@@ -1,5 +1,4 @@
 using UnityEngine;
-using accident;
 using DG.Tweening;
 
 public class Cuts : MonoBehaviour

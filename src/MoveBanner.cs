@@ -1,5 +1,4 @@
 using UnityEngine;
-using AdmobAdLib;
 
 public class MoveBanner : MonoBehaviour {
 

@@ -1,0 +1,6 @@
+public enum SwipeStates
+{
+	None,
+	Up,
+	Down
+}
