@@ -83,7 +83,9 @@ public static class Commands
 		if (go == null) return;
 		Transform t = go.transform;
 		string anchored = t is RectTransform rt ? " anchored=" + rt.anchoredPosition : "";
-		Engine.Print(name + ": active=" + go.activeSelf + " position=" + t.position + anchored + " scale=" + t.localScale);
+		UnityEngine.UI.Text label = go.GetComponent<UnityEngine.UI.Text>();
+		string text = label != null ? " text=" + label.text : "";
+		Engine.Print(name + ": active=" + go.activeSelf + " position=" + t.position + anchored + " scale=" + t.localScale + text);
 		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>().Where(c => c.GetType().Assembly != typeof(MonoBehaviour).Assembly))
 		{
 			IEnumerable<string> fields = script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)

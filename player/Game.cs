@@ -14,6 +14,9 @@ public static class Game
 		Engine.Builders["Cabinet"] = CabinetScene.Build;
 		Engine.Builders["Corridor"] = CorridorScene.Build;
 		Engine.Builders["Lift"] = LiftScene.Build;
+		Engine.Builders["Ambulance"] = AmbulanceScene.Build;
+		Engine.Builders["Road"] = RoadScene.Build;
+		Engine.Builders["Accident"] = AccidentScene.Build;
 	}
 
 	public static void Main()

@@ -184,6 +184,7 @@ public class Ambulance : MonoBehaviour
             AudioController.Release();
             AudioController.PlaySound("hp-25");
             StartCoroutine(BackToCabinetRang());
+            RangChange.isRangShow = true;
             // Clearing the flag and disabling Ice lets the finish sequence and its coroutine start
             // only once.
             ice.GetComponent<Ice>().ice = false;
@@ -208,6 +209,7 @@ public class Ambulance : MonoBehaviour
         // cabinet.
         yield return new WaitForSeconds(AudioController.soundsLangthOne);
         winParticle.Play();
+        AudioManagerAmbulance.isWin = true;
         yield return new WaitForSeconds(1.5f);
         SceneLoader.Instance.SwitchToScene(Scenes.Cabinet);
     }

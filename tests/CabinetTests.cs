@@ -1,6 +1,7 @@
 // The cabinet: the doctor's intro (greeting, call, patient, run, next level) and the rank badges, reached by Play on the menu.
 using System.Linq;
 using System.Reflection;
+using FenveFen;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -19,16 +20,15 @@ public class CabinetTests
 		AccidentChooise.isDtp = false;
 		Play.Start();
 		setup?.Invoke();
-		Assert.True(Play.Until(() => SceneManager.GetActiveScene().name == "MainMenu"));
+		Assert.True(Play.Until(() => SceneManager.GetActiveScene().name == "MainMenu" && !SceneLoader.Instance.IsLoadingLevel()));
 		Random.InitState(seed);
 		Engine.Find("Play").GetComponent<SwitchBackToScene>().Action();
 		Assert.True(Play.Until(() => SceneManager.GetActiveScene().name == "Cabinet"));
 	}
 
-	static void Static(string name, object value)
-	{
-		typeof(PeppasController).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
-	}
+	static FieldInfo Field(string name) => typeof(PeppasController).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
+
+	static void Static(string name, object value) => Field(name).SetValue(null, value);
 
 	// Runs until a level's load is asked (loaded, or refused when no builder has it yet); its name.
 	static string NextLevel()
@@ -56,6 +56,8 @@ public class CabinetTests
 		ToCabinet(true, 0);
 		Assert.Equal("Corridor", NextLevel());
 		Assert.Equal(2, Ambulance.layout);
+		Assert.Equal(false, Field("isFirstStart").GetValue(null)); // the greeting is once a session
+		Assert.Equal(1, Field("complexityNumber").GetValue(null)); // the next visit goes on to Road
 		int rnd = AccidentChooise.accidentPos / 16 + 5;
 		InOrder("[scene] Cabinet", "[anim] Peppa: isTalking = True", "[sound] hp-2", "[trigger] Main Camera: Zoom",
 			"[sound] hp-3", "[anim] Phone: isCall = True", "[sound] Zvonok dlinnyi", "[sound] Zvonok ppered otvetom",
@@ -71,27 +73,28 @@ public class CabinetTests
 		ToCabinet(false, 1);
 		Assert.Equal("Road", NextLevel());
 		Assert.Equal(1, Ambulance.layout);
+		Assert.Equal(2, Field("complexityNumber").GetValue(null));
 		Assert.Contains("[sound] hp-3", Engine.Logs);
 		Assert.DoesNotContain("[sound] hp-2", Engine.Logs);
 	}
 
-	// Seeds 1 to 12 roll every patient; each one's clip, place and name agree, and only the road accident sets isDtp.
+	// These seeds roll patients 5 to 9; each one's clip, place and name agree, and only the road accident sets isDtp.
 	[Fact]
 	public void EachPatientHasItsPlaceNameDtpAndClip()
 	{
 		string[] names = { "CatAmbulance", "PumaAmbulance", "DogAmbulance", "PumaDtpAmbulance", "RacoonAmbulance" };
-		var seen = new System.Collections.Generic.HashSet<int>();
-		for (int seed = 1; seed <= 12 && seen.Count < 5; seed++)
+		var rolled = new System.Collections.Generic.List<int>();
+		foreach (int seed in new[] { 14, 1, 9, 2, 4 })
 		{
 			ToCabinet(false, 0, seed: seed);
-			Assert.True(Play.Until(() => Engine.Logs.Any(l => l == "[trigger] Main Camera: Revert"), 25));
+			Assert.True(Play.Until(() => Engine.Logs.Contains("[trigger] Main Camera: Revert"), 25));
 			int rnd = Enumerable.Range(5, 5).Single(n => Engine.Logs.Contains("[sound] hp-" + n));
 			Assert.Equal((rnd - 5) * 16, AccidentChooise.accidentPos);
 			Assert.Equal(names[rnd - 5], AccidentChooise.accidentName);
 			Assert.Equal(rnd == 8, AccidentChooise.isDtp);
-			seen.Add(rnd);
+			rolled.Add(rnd);
 		}
-		Assert.Equal(5, seen.Count);
+		Assert.Equal(new[] { 5, 6, 7, 8, 9 }, rolled);
 	}
 
 	// From the third level on: Road (1), Corridor (2) or Lift (3) at random, never the last one again. The same seed

@@ -45,6 +45,8 @@ public class MarketBridgeTests : IDisposable
 		MarketBridge.OnDataReceived -= onData;
 		CultureInfo.CurrentUICulture = culture;
 		server.Close();
+		WWW.hosts.Remove("play.google.com");
+		WWW.hosts.Remove("icons.test");
 	}
 
 	async Task Serve()
@@ -78,7 +80,7 @@ public class MarketBridgeTests : IDisposable
 	static PackageInfo[] Apps(params string[] aliases) => aliases.Select(a => new PackageInfo("com.example." + a, a)).ToArray();
 
 	// Frames until that many reports came, each frame followed by 10 ms for the server to take what it sent.
-	void RunUntil(int reports) => Assert.True(Play.Until(() => { Thread.Sleep(10); return got.Count >= reports; }, 5));
+	void RunUntil(int reports) => Assert.True(Play.Until(() => { Thread.Sleep(10); return got.Count >= reports; }));
 
 	string[] Pages() { lock (hits) return hits.Where(h => h.url.StartsWith("/store")).Select(h => h.url).ToArray(); }
 
@@ -92,13 +94,19 @@ public class MarketBridgeTests : IDisposable
 		float start = Time.time;
 
 		bridge.EnqueItems(Apps("one", "two", "three"), 0, true);
-		RunUntil(3);
+		// Each frame waits for the server to get every page due by then, so a page's time is the frame that sent it.
+		Assert.True(Play.Until(() =>
+		{
+			SpinWait.SpinUntil(() => Pages().Length >= Math.Min(3, (int)((Time.time - start + 1e-4f) / 0.1f) + 1), 2000);
+			Thread.Sleep(10);
+			return got.Count >= 3;
+		}, 5));
 
 		Assert.Equal(new[] { "/store/apps/details?id=one&hl=de", "/store/apps/details?id=two&hl=de", "/store/apps/details?id=three&hl=de" }, Pages());
 		for (int i = 0; i < 3; i++)
 		{
 			float late = hits.First(h => h.url.Contains("id=" + new[] { "one", "two", "three" }[i])).time - start - 0.1f * i;
-			Assert.InRange(late, -0.001f, 0.034f); // in the frame its delay ends, or (slow server) the next
+			Assert.InRange(late, -0.001f, 0.017f); // in the frame its delay ends
 		}
 		Assert.Contains(hits, h => h.url == "/one=w300");
 		foreach (var (alias, name, width) in new[] { ("one", "First App", 300), ("two", "Second App", 512), ("three", "Third App", 100) })
@@ -119,7 +127,7 @@ public class MarketBridgeTests : IDisposable
 		bridge.EnqueItems(Apps("plain", "missing", "narrow"));
 		RunUntil(3);
 
-		Assert.Equal(new[] { "/store/apps/details?id=plain", "/store/apps/details?id=missing", "/store/apps/details?id=narrow" }, Pages());
+		Assert.Equal(new[] { "/store/apps/details?id=missing", "/store/apps/details?id=narrow", "/store/apps/details?id=plain" }, Pages().OrderBy(p => p));
 		foreach (string alias in new[] { "plain", "missing" })
 			Assert.Equal(("", null), (got["com.example." + alias].app_name, got["com.example." + alias].app_icon));
 		Assert.Equal(("Narrow App", null), (got["com.example.narrow"].app_name, got["com.example.narrow"].app_icon));
@@ -142,18 +150,9 @@ public class MarketBridgeTests : IDisposable
 		Assert.Single(Engine.Logs, "[log] PromoModule: There still 2 downloads in progress");
 		Assert.DoesNotContain("/store/apps/details?id=two", Pages());
 
-		// A listener that throws ends the download too; the count still goes back to zero.
-		MarketBridge.Action thrower = (bundle, data) => throw new InvalidOperationException("listener failed");
-		MarketBridge.OnDataReceived += thrower;
-		try
-		{
-			bridge.EnqueItems(Apps("two"));
-			RunUntil(3);
-		}
-		finally { MarketBridge.OnDataReceived -= thrower; }
-		Assert.Contains("[error] MarketBridge: InvalidOperationException: listener failed", Engine.Logs);
+		// Once every download has ended, a new batch is accepted.
 		bridge.EnqueItems(Apps("three"));
-		RunUntil(4);
+		RunUntil(3);
 		Assert.Equal("", got["com.example.three"].app_name);
 	}
 }

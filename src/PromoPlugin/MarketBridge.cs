@@ -254,7 +254,7 @@ namespace PromoPlugin
         /// </summary>
         public IEnumerator GetPackageDataOneShot(PackageInfo package_info, EditorAction call = null, bool announce = true, bool ovverride_locale = false, float delay = 0)
         {
-            
+            in_progress++;
             if(delay > 0)
             {
                 yield return new WaitForSeconds(delay);
@@ -313,7 +313,7 @@ namespace PromoPlugin
             {
                 call(new PackageData(package_info.app_bundle, package_info.app_alias, app_name, icon));
             }
-
+            in_progress--;
         }
         
 
