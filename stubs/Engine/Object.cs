@@ -351,7 +351,7 @@ namespace UnityEngine
 
 		static bool Serialised(FieldInfo f)
 		{
-			if (f.IsInitOnly || f.IsNotSerialized) return false;
+			if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (f.DeclaringType.Assembly == engine)
 				return f.DeclaringType != typeof(Component) && f.DeclaringType != typeof(Behaviour)
 					&& f.DeclaringType != typeof(MonoBehaviour) && f.DeclaringType != typeof(Transform);
