@@ -18,16 +18,6 @@ public class Fractures : MonoBehaviour
     int sizeFracture = 2;
     List<int> list = new List<int>();
 
-    void Awake()
-    {
-        // Awake runs even while DiseaseManager leaves this disabled, so a patient without
-        // fractures never sees the last patient's count.
-        listSize = 0;
-        isGips = false;
-        isWeypoints = false;
-        hitName = null;
-    }
-
     void Start()
     {
         // Picks sizeFracture random indices; picks can repeat.

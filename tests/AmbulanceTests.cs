@@ -14,7 +14,7 @@ public class AmbulanceTests
 	static void Open(string patient, int layout, int seed = 1, bool dtp = false, System.Action prefs = null)
 	{
 		(AccidentChooise.accidentName, AccidentChooise.isDtp, Ambulance.layout) = (patient, dtp, layout);
-		(Splinters.listSize, Cuts.listSize, Abrasion.listSize, Injury.listSize, Cuts.isScale) = (0, 0, 0, 0, false);
+		(Fractures.listSize, Splinters.listSize, Cuts.listSize, Abrasion.listSize, Injury.listSize, Cuts.isScale) = (0, 0, 0, 0, 0, false);
 		(MouseDrag.isDrag, MouseDrag.isStay, MouseDrag.isBack, RangChange.isRangShow) = (false, false, false, false);
 		Play.Start();
 		prefs?.Invoke();
