@@ -113,11 +113,6 @@ namespace UnityEngine
 			Engine.Print("[trigger] " + gameObject.name + ": " + name);
 		}
 
-		public void ResetTrigger(string name)
-		{
-			triggers.Remove(name);
-		}
-
 		public bool IsTriggered(string name)
 		{
 			return triggers.Contains(name);
