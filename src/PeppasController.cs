@@ -102,6 +102,7 @@ public class PeppasController : MonoBehaviour
         yield return new WaitForSeconds(AudioController.soundsLangthOne + 0.5f);
         //To Ambulance
         float rnd = Random.Range(5, 10);
+        AccidentChooise.isDtp = false;
         // accidentPos steps by 16 per patient, from 0 for rnd 5 to 64 for rnd 9.
         if (rnd == 5)
         {
@@ -125,8 +126,8 @@ public class PeppasController : MonoBehaviour
         {
             AccidentChooise.accidentPos = 48;
             AccidentChooise.accidentName = "PumaDtpAmbulance";
-            // Only this patient sets isDtp; RangChange.BtnPlay reads and clears it to chain a
-            // second patient.
+            // Only this patient sets isDtp, which each roll clears first; RangChange.BtnPlay reads and
+            // clears it to chain a second patient.
             AccidentChooise.isDtp = true;
         }
 

@@ -17,7 +17,6 @@ public class CabinetTests
 		Static("complexityNumber", complexity);
 		Static("rnd\u0421omplexityOld", oldRandom); // the C is Cyrillic, as in the script
 		PeppasController.isRate = false;
-		AccidentChooise.isDtp = false;
 		Play.Start();
 		setup?.Invoke();
 		Assert.True(Play.Until(() => SceneManager.GetActiveScene().name == "MainMenu" && !SceneLoader.Instance.IsLoadingLevel()));
@@ -78,7 +77,8 @@ public class CabinetTests
 		Assert.DoesNotContain("[sound] hp-2", Engine.Logs);
 	}
 
-	// These seeds roll patients 5 to 9; each one's clip, place and name agree, and only the road accident sets isDtp.
+	// These seeds roll patients 5 to 9; each one's clip, place and name agree, and only the road accident sets isDtp:
+	// the flag is not reset between visits, so the roll after the road accident must clear it.
 	[Fact]
 	public void EachPatientHasItsPlaceNameDtpAndClip()
 	{
