@@ -30,7 +30,7 @@ public class AccidentChooise : MonoBehaviour {
     }
 
     /// <summary>
-    /// The car starts moving at 1 s and playback stops at 2 s. The scene switches at 3 s, while the
+    /// The car starts moving at 1 s and its animation stops at 2 s. The scene switches at 3 s, while the
     /// 3 s move would end at 4 s.
     /// </summary>
     IEnumerator Ambulance()
@@ -38,7 +38,7 @@ public class AccidentChooise : MonoBehaviour {
         yield return new WaitForSeconds(1f);
         car.transform.DOMoveX(accidentPos, 3);
         yield return new WaitForSeconds(1f);
-        animCar.StopPlayback();
+        animCar.Stop();
         yield return new WaitForSeconds(1f);
         SceneLoader.Instance.SwitchToScene(Scenes.Ambulance);
     }

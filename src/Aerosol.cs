@@ -133,6 +133,9 @@ public class Aerosol : MonoBehaviour {
         }
         else
         {
+            sourceAudio.Stop();
+            isPlaySound = true;
+            anim.SetBool("isPlay", false);
             particle.Stop();
             isPlayParticle = false;
         }

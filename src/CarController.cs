@@ -78,8 +78,8 @@ public class CarController : MonoBehaviour {
             }
         }
 
-        // speed is applied once per frame, so distance covered depends on the frame rate.
-        transform.Translate(Vector2.right * speed, Space.World); //Перемещение по горизонтали
+        // speed is in units per 1/60 s, so the distance covered does not depend on the frame rate.
+        transform.Translate(Vector2.right * speed * 60 * Time.deltaTime, Space.World); //Перемещение по горизонтали
 
         if (transform.position.x <= distance) //пока координата не будет = distance длительность уровня, то..
         {

@@ -50,7 +50,7 @@ public class Lift : MonoBehaviour
         StageIndicator.localPosition = new Vector2(-4.465f, 1.62f);
         yield return new WaitForSeconds(0.5f);
         AudioController.PlaySound("Pick");
-        DoorIndicator.GetComponent<SpriteRenderer>().color = new Color(0f, 128f, 0f, 112f);
+        DoorIndicator.GetComponent<SpriteRenderer>().color = new Color(0f, 128f / 255f, 0f, 112f / 255f);
         DoorIndicator.localPosition = new Vector2(-4.079f, -1.081f);
         yield return new WaitForSeconds(2f);
         // The screen goes black over 0.5 s, and the rooms are swapped only after the matching 0.5

@@ -61,6 +61,8 @@ public class Pincers : MonoBehaviour
 					else
 					{
 						hit.transform.DOMoveX(15, 2, true);
+						// The chip slides off slowly, so it must not count again on the way.
+						hit.collider.enabled = false;
 						countChips++;
 						timerCount = 0f;
 						// Sends the dragged tool back, so each chip takes a separate drag.

@@ -9,13 +9,14 @@ using Xunit;
 
 public static class Play
 {
-	// Resets the engine, registers the builders, loads scene and runs the frame that builds it.
-	public static void Start(string scene = "InitScene")
+	// Resets the engine, registers the builders (then runs setup), loads scene and runs the frame that builds it.
+	public static void Start(string scene = "InitScene", Action setup = null)
 	{
 		Engine.Reset();
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.txt");
 		File.Delete(PlayerPrefs.path);
 		Game.Register();
+		setup?.Invoke();
 		SceneManager.LoadScene(scene);
 		Engine.Frame();
 	}

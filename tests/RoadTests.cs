@@ -151,6 +151,7 @@ public class RoadTests
 		Assert.False(CarController.isCrash);
 		Engine.Wait(2.1f);
 		Assert.Equal(0.8f, car.position.y, 3);
+		Assert.Equal(Vector3.zero, pump.localScale);
 		Assert.Equal(4f, Camera.main.orthographicSize);
 		Assert.True(Timer.timer < left);
 		Assert.True(ButtonController.isButtonActive);
@@ -182,6 +183,17 @@ public class RoadTests
 		Assert.InRange(Time.time - at, 2, 2.05f); // the clip's length
 		Assert.Equal(new Vector2(60, -60), hud.btnPause.anchoredPosition);
 		Until(() => Active == "Cabinet");
+	}
+
+	// Shorter frames (here in game time) cover less road each: 6 units a second of the timer, at any frame rate.
+	[Fact]
+	public void CarCoversTheRoadByTimeNotByFrames()
+	{
+		To(Scenes.Road);
+		Time.timeScale = 0.5f;
+		float x = car.position.x, left = Timer.timer;
+		Engine.Wait(1);
+		Assert.Equal(6 * (left - Timer.timer), car.position.x - x, 2);
 	}
 
 	[Fact]

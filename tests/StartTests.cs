@@ -37,4 +37,16 @@ public class StartTests
 		Assert.NotNull(Engine.Find("SceneLoader")); // kept across both loads
 		Assert.NotNull(Engine.Find("Play"));
 	}
+
+	// A fade slower than half the splash's time: the menu's switch waits for the splash's to end, not dropped.
+	[Fact]
+	public void SplashWaitsForItsSwitchToEndBeforeTheNext()
+	{
+		Play.Start(setup: () =>
+		{
+			System.Action build = Engine.Builders["InitScene"];
+			Engine.Builders["InitScene"] = () => { build(); Engine.Find("SceneLoader").GetComponent<FenveFen.SceneLoader>().transition_duration = 1.5f; };
+		});
+		Assert.True(Play.Until(() => SceneManager.GetActiveScene().name == "MainMenu"));
+	}
 }

@@ -20,8 +20,6 @@ public static class InitScene
 		SceneLoader sl = loader.AddComponent<SceneLoader>();
 		sl.fadeScreen = fade.gameObject;
 		sl.splash_scenes = new List<Scenes> { Scenes.OBTAVEL_Splash };
-		sl.transition_duration = 0.5f; // a switch is a fade in and a fade out:
-		sl.splash_duration = 2f;      // the splash outlasts one whole switch, so the next one is not dropped
 		loader.AddComponent<KeyListener>();
 		loader.AddComponent<ScreenShotTaker>();
 		loader.AddComponent<PromoModule>().publisher_alias = "example-publisher";

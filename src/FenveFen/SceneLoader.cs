@@ -198,6 +198,12 @@ namespace FenveFen
 				SwitchToScene(splash_scenes[i], TransitionMethod.Default);
 
 				yield return new WaitForSeconds(splash_duration);
+
+				// A switch asked for during a transition is dropped, so the next waits for this one.
+				while(IsLoadingLevel())
+				{
+					yield return null;
+				}
 			}
 
 
@@ -300,7 +306,8 @@ namespace FenveFen
 		private IEnumerator WaitForTransitionComplete(string level, float transition_duration, Image fade_image)
 		{
 			// LoadScene takes effect on a later frame. Wait until the new scene is active before
-			// fading back in and clearing in_transition.
+			// fading back in and clearing in_transition; the first frame also covers a reload.
+			yield return null;
 			while(SceneManager.GetActiveScene().name != level)
 			{
 				yield return null;
@@ -314,6 +321,7 @@ namespace FenveFen
 
 		private IEnumerator WaitForTransitionComplete(string level)
 		{
+			yield return null;
 			while(SceneManager.GetActiveScene().name != level)
 			{
 				yield return null;

@@ -118,11 +118,6 @@ namespace UnityEngine
 			return triggers.Contains(name);
 		}
 
-		public void StopPlayback()
-		{
-			playing = false;
-		}
-
 		public void Stop()
 		{
 			playing = false;
