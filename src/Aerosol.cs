@@ -133,9 +133,6 @@ public class Aerosol : MonoBehaviour {
         }
         else
         {
-            sourceAudio.Stop();
-            isPlaySound = true;
-            anim.SetBool("isPlay", false);
             particle.Stop();
             isPlayParticle = false;
         }
