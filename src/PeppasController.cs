@@ -24,7 +24,7 @@ public class PeppasController : MonoBehaviour
     public GameObject caseHide;
     public GameObject phoneHide;
     private static int complexityNumber;
-    private static int rndСomplexityOld;
+    private static int rndComplexityOld;
     public static bool isRate;
     /// <summary>
     /// Together with isRate this makes the intro coroutine start once per scene load even though
@@ -165,20 +165,20 @@ public class PeppasController : MonoBehaviour
         {
             // Rand never returns the value it gave last time, so the same random stage never
             // repeats twice in a row.
-            float rndСomplexity = Rand();
-            if (rndСomplexity == 1)
+            float rndComplexity = Rand();
+            if (rndComplexity == 1)
             {
                 SceneLoader.Instance.SwitchToScene(Scenes.Road);
                 Ambulance.layout = 1;
             }
 
-            else if (rndСomplexity == 2)
+            else if (rndComplexity == 2)
             {
                 SceneLoader.Instance.SwitchToScene(Scenes.Corridor);
                 Ambulance.layout = 2;
             }
 
-            else if (rndСomplexity == 3)
+            else if (rndComplexity == 3)
             {
                 SceneLoader.Instance.SwitchToScene(Scenes.Lift);
                 Ambulance.layout = 2;
@@ -194,9 +194,9 @@ public class PeppasController : MonoBehaviour
     {
         int a = Random.Range(1, 4);
 
-        if (rndСomplexityOld != a)
+        if (rndComplexityOld != a)
         {
-            rndСomplexityOld = a;
+            rndComplexityOld = a;
             return a;
         }
        else

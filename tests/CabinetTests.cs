@@ -15,7 +15,7 @@ public class CabinetTests
 	{
 		Static("isFirstStart", firstStart);
 		Static("complexityNumber", complexity);
-		Static("rnd\u0421omplexityOld", oldRandom); // the C is Cyrillic, as in the script
+		Static("rndComplexityOld", oldRandom);
 		PeppasController.isRate = false;
 		Play.Start();
 		setup?.Invoke();
