@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using PromoPlugin;
 
 namespace PromoPlugin
 {
@@ -63,7 +62,7 @@ namespace PromoPlugin
     
     
         // aliases of protocol
-        const string android_makret_app_url = "market://details?id=";
+        const string android_market_app_url = "market://details?id=";
         const string ios_market_app_url = "itms-apps://itunes.apple.com/app/";
         const string wp_market_app_url = "ms-windows-store:navigate?appid=";
         
@@ -83,7 +82,7 @@ namespace PromoPlugin
         /// <summary>
         /// Icons narrower than this many pixels are dropped and reported as null.
         /// </summary>
-        float mmin_texture_height = 100;
+        float min_texture_width = 100;
         
 
 
@@ -101,14 +100,12 @@ namespace PromoPlugin
         /// Each item's request starts 0.1 s after the previous one, so the fifth item waits 0.4 s.
         /// An active batch makes the whole call do nothing.
         /// </summary>
-        public void EnqueItems(PackageInfo[] package_info, float delay = 0, bool ovverride_locale = false)
+        public void EnqueItems(PackageInfo[] package_info, float delay = 0, bool locale_override = false)
         {
             if(in_progress <= 0)
             {
                 for(int i = 0; i < package_info.Length; i++)
                 {
-                    bool locale_override = ovverride_locale;
-                
                     float interval = i * 0.1f;
                     StartCoroutine(GetPackageDataOneShot(package_info[i], null, true, locale_override, interval));
                 }
@@ -162,7 +159,7 @@ namespace PromoPlugin
             {
                 case 0:
                 {
-                    app_url = android_makret_app_url + app_alias;
+                    app_url = android_market_app_url + app_alias;
                     break;
                 }
                 case 1:
@@ -252,7 +249,7 @@ namespace PromoPlugin
         /// Listeners are called even when a request fails, with an empty name and a null icon, so
         /// they must handle both. The event and the callback each get their own PackageData.
         /// </summary>
-        public IEnumerator GetPackageDataOneShot(PackageInfo package_info, EditorAction call = null, bool announce = true, bool ovverride_locale = false, float delay = 0)
+        public IEnumerator GetPackageDataOneShot(PackageInfo package_info, EditorAction call = null, bool announce = true, bool locale_override = false, float delay = 0)
         {
             in_progress++;
             if(delay > 0)
@@ -260,7 +257,7 @@ namespace PromoPlugin
                 yield return new WaitForSeconds(delay);
             }
             
-            string URL = GetMarketURL(package_info.app_alias, ovverride_locale);
+            string URL = GetMarketURL(package_info.app_alias, locale_override);
             WWW www = new WWW(URL);
 
 
@@ -298,7 +295,7 @@ namespace PromoPlugin
                         Debug.LogWarning("PromoModule: Request error URL=" + icon_url + " error = " + www.error);
                     }
                 }
-                else if(www.texture.width >= mmin_texture_height)
+                else if(www.texture.width >= min_texture_width)
                 {
                     icon = www.texture;
                 }
