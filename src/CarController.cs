@@ -204,8 +204,8 @@ public class CarController : MonoBehaviour {
             AudioController.PlaySound("Bonusnije vremia");
             panelBurn.color = new Color(0, 1, 0, 0.5f);
             Timer.timer += 5; //плюс 5 секунд к оставшнему времени
-            // Example: a timer of 10 becomes 15, so i and rate become 1/15.
-            Timer.i = 1 / Timer.timer;
+            // Example: a timer of 10 becomes 15, so progress and rate become 1/15.
+            Timer.progress = 1 / Timer.timer;
             Timer.rate = 1 / Timer.timer;
             bonusTime.DOScale(1, 0.5f);
             bonusTime.transform.position = coll.transform.position;

@@ -44,11 +44,11 @@ public class ItemsCreator : MonoBehaviour {
 			randomDigit = Random.Range(0, listItems.Count);
 			listItems[randomDigit].SetActive(true);
 
-			int xIndex = Random.Range(0, waypointY.Count);
-			listItems[randomDigit].transform.position  = new Vector3(transform.position.x + waypointX[(Random.Range(0, waypointX.Length))], waypointY[xIndex], 0);
+			int yIndex = Random.Range(0, waypointY.Count);
+			listItems[randomDigit].transform.position  = new Vector3(transform.position.x + waypointX[Random.Range(0, waypointX.Length)], waypointY[yIndex], 0);
 			// Each road row is used once per call. Only ListCreate refills the four rows, and a
 			// call uses all four.
-			waypointY.RemoveAt(xIndex);     
+			waypointY.RemoveAt(yIndex);     
 
 			if(listItems[randomDigit].GetComponent <PolygonCollider2D >().isActiveAndEnabled == false) {
 				listItems[randomDigit].GetComponent <PolygonCollider2D >().enabled = true;

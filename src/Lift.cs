@@ -25,9 +25,9 @@ public class Lift : MonoBehaviour
         // Lifting and the camera shake start together; the one-second shake covers the first floor
         // tick.
         StartCoroutine(Lifting());
-        Startt();
+        ShakeCamera();
     }
-    void Startt() 
+    void ShakeCamera()
     {
         Camera.main.DOShakePosition(1f, Vector3.up * 0.02f, 10, 0f);
     }

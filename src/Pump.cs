@@ -33,7 +33,7 @@ public class Pump : MonoBehaviour
         if (CarController.isCrash == true)
         {
             transform.DOScale(1, 0.2f);
-            CameraFollow.camXSmooth = 0;
+            CameraFollow.camXOffset = 0;
             sizeIncrement += Time.deltaTime / duration;
             Camera.main.orthographicSize = Mathf.Lerp(4, 2, sizeIncrement);
             Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, 0, -10f);

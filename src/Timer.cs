@@ -10,7 +10,7 @@ public class Timer : MonoBehaviour {
 	public Image fillinTimer;
 	public RectTransform arrow;
 
-	public static float i;
+	public static float progress;
 	public static float rate;
 
 	// Use this for initialization
@@ -39,14 +39,14 @@ public class Timer : MonoBehaviour {
 		// arrow turns -360° over 40 s of crash-free time.
 		rate = 1/timer;
 
-		i = 0;
-        while (i < 1)
+		progress = 0;
+        while (progress < 1)
         {
             if (!CarController.isCrash)
             {
-                i += Time.deltaTime * rate;
-                fillinTimer.fillAmount = i;
-                float arrowAngle = -(360 * i);
+                progress += Time.deltaTime * rate;
+                fillinTimer.fillAmount = progress;
+                float arrowAngle = -(360 * progress);
                 arrow.transform.localRotation = Quaternion.Euler(0, 0, arrowAngle);
             }
 

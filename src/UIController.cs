@@ -17,12 +17,12 @@ public class UIController : MonoBehaviour
 
 	public static UIController Instance;
 
-	Vector3 SettingsPos;
+	Vector3 PauseButtonPos;
 	// Use this for initialization
 	void Awake ()
 	{
 		// Captured before any tween moves the pause button, so Resume can return it here.
-		SettingsPos = PauseButton.GetComponent<RectTransform>().anchoredPosition;
+		PauseButtonPos = PauseButton.anchoredPosition;
 		Instance = this;
 	}
 
@@ -48,7 +48,7 @@ public class UIController : MonoBehaviour
 		ResumeButton.DOAnchorPos(new Vector2(100,0), 1, false).SetUpdate(true).SetEase(Ease.OutCubic);
 		MainMenuButton.DOAnchorPos(new Vector2(-100,0), 1, false).SetUpdate(true).SetEase(Ease.OutCubic);
 		// Mirrors the button to -2 × its x; for example, x 60 becomes -120.
-		PauseButton.DOAnchorPos(new Vector2(-(SettingsPos.x + SettingsPos.x), SettingsPos.y), 0.5f, false).SetUpdate(true);
+		PauseButton.DOAnchorPos(new Vector2(-(PauseButtonPos.x + PauseButtonPos.x), PauseButtonPos.y), 0.5f, false).SetUpdate(true);
 	}
 
 	public void BtnResume()
@@ -57,7 +57,7 @@ public class UIController : MonoBehaviour
 		Time.timeScale = 1;
 		ResumeButton.DOAnchorPos(new Vector2(470,0), 1, false).SetUpdate(true);
 		MainMenuButton.DOAnchorPos(new Vector2(-470,0), 1, false).SetUpdate(true);
-		PauseButton.DOAnchorPos(SettingsPos, 0.5f, false).SetUpdate(true);
+		PauseButton.DOAnchorPos(PauseButtonPos, 0.5f, false).SetUpdate(true);
 	}
 
 	public void BtnRestart()

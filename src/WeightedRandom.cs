@@ -23,7 +23,7 @@ public static class WeightedRandom
 	
 	private static int binary_search (float needle, float[] lookups) 
 	{
-		var left = lookups.Length - 1;
+		var high = lookups.Length - 1;
 		var low = 0;
 		var mid = 0;
 		
@@ -31,18 +31,18 @@ public static class WeightedRandom
 			return 0;
 		}
 		
-		while (low < left) {
-			mid = (left + low) / 2;
+		while (low < high) {
+			mid = (high + low) / 2;
 			if (lookups[mid] < needle) {
 				low = mid + 1;
 			} else if (lookups[mid] > needle) {
-				left = mid - 1;
+				high = mid - 1;
 			} else {
 				return mid;
 			}
 		}
 		
-		if (low != left) {
+		if (low != high) {
 			return mid;
 		}
 		
