@@ -3,7 +3,6 @@ using UnityEngine;
 public class MouseDrag : MonoBehaviour {
 	
 	public Transform point;
-    float distance = 10;
 
 	float positionLerp;
 	float backLerp;
@@ -41,7 +40,6 @@ public class MouseDrag : MonoBehaviour {
             gameObject.transform.position = new Vector2(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - Mathf.Lerp(0, 1, positionLerp), Camera.main.ScreenToWorldPoint(Input.mousePosition).y);
 			isCardio = false;
 			isDrag = true;
-			Vector3 mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, distance);
 			
 			sizeIncrement += Time.deltaTime/0.6f;
 		}
