@@ -52,7 +52,7 @@ public class Pincers : MonoBehaviour
 
 					// Rocks the chip between -0.1 and 0.1 on the quaternion z part while it is
 					// being pulled.
-					hit.transform.rotation = new Quaternion(0, 0, PingPong(Time.time * 1f, -0.1f, 0.1f), 1f);
+					hit.transform.rotation = new Quaternion(0, 0, PingPong(Time.time, -0.1f, 0.1f), 1f);
 
 					// A chip needs more than 0.1 s of continuous contact; touching anything else
 					// resets the timer.
@@ -81,11 +81,11 @@ public class Pincers : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Maps Mathf.PingPong onto [minLength, maxLength]; for -0.1 to 0.1 it swings over a range of
+	/// Maps Mathf.PingPong onto [min, max]; for -0.1 to 0.1 it swings over a range of
 	/// 0.2 from -0.1.
 	/// </summary>
-	float PingPong(float t, float minLength, float maxLength)
+	float PingPong(float t, float min, float max)
 	{
-		return Mathf.PingPong(t, maxLength - minLength) + minLength;
+		return Mathf.PingPong(t, max - min) + min;
 	}
 }
