@@ -10,8 +10,8 @@ public class PeppasController : MonoBehaviour
 {
     public Animator camerasAnimator;
     public Animator phonesAnimator;
-    string[] sndName = { "Shag 1", "Shag 2", "Shag 1", "Shag 2", "Shag 1" };
-    string[] sndName2 = { "Shagi 2+zvuk", "Shagi 1+zvuk", "Shagi 2+zvuk", "Shagi 1+zvuk", "Shagi 2+zvuk", "Shagi 1+zvuk", "Shagi 2+zvuk", "Shagi 1+zvuk" };
+    string[] sndSteps = { "Shag 1", "Shag 2", "Shag 1", "Shag 2", "Shag 1" };
+    string[] sndRunSteps = { "Shagi 2+zvuk", "Shagi 1+zvuk", "Shagi 2+zvuk", "Shagi 1+zvuk", "Shagi 2+zvuk", "Shagi 1+zvuk", "Shagi 2+zvuk", "Shagi 1+zvuk" };
     string[] sndCall = { "Zvonok dlinnyi", "Zvonok ppered otvetom" };
     float timeCounterTalking;
     /// <summary>
@@ -96,7 +96,7 @@ public class PeppasController : MonoBehaviour
         phonesAnimator.SetBool("isCall", false);
         gameObject.GetComponent<Animator>().SetBool("isCallAnswer", true);
         yield return new WaitForSeconds(0.5f);
-        AudioController.PlaySound(sndName, 0.1f);
+        AudioController.PlaySound(sndSteps, 0.1f);
         yield return new WaitForSeconds(3.3f);
         AudioController.PlaySound("hp-4");
         yield return new WaitForSeconds(AudioController.soundsLangthOne + 0.5f);
@@ -144,7 +144,7 @@ public class PeppasController : MonoBehaviour
         AudioController.PlaySound("Otboi");
         gameObject.GetComponent<Animator>().SetBool("isRun", true);
         yield return new WaitForSeconds(1.5f);
-        AudioController.PlaySound(sndName2, 0.1f);
+        AudioController.PlaySound(sndRunSteps, 0.1f);
         yield return new WaitForSeconds(3f);
         //Level Select
 		if (complexityNumber == 0)
